@@ -1,0 +1,12 @@
+public enum PopupType { 
+	HealthPickup, 
+	AmmoPickup,
+	QuestPickup,
+	QuestComplete,
+	SpellFail,
+	SpellBolt,
+	SpellPush,
+	SpellElectric,
+	SpellIgnore,
+	SpellItems
+}

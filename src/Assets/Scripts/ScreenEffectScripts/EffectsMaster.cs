@@ -1,0 +1,12 @@
+public enum SoundEffectType
+{
+	Button,
+	Door,
+	EnemyShoot,
+	Explosion,
+	Lights,
+	MagicFire,
+	Pickup,
+	PlayerShoot,
+	SwitchWeapon,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+class PlayerBullet : BulletBase {
+    protected override void SetupVariables() {
+        base.SetupVariables();
+    }
+}

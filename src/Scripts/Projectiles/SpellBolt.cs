@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpellBolt : BulletBase {
+    protected override void SetupVariables() {
+        base.SetupVariables();
+    }
+}

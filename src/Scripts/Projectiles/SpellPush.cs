@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SpellPush : BulletBase
+{
+    protected override void SetupVariables()
+    {
+        p_TagsToCheck = new List<string>() {
+            "Floors", "Walls", "Doors", "PlayerBullets"
+        };
+    }
+}
