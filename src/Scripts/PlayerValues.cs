@@ -58,7 +58,7 @@ public class PlayerValues : MonoBehaviour {
 
     private void GameOver() {
         EffectsMaster.Instance.PlayClip(3);
-        MusicMaster.Instance.PlayClip(MusicTrack.Defeat);
+        MusicMaster.Instance.PlayClip((int)GameArea.Death);
 
         this.GetComponent<PlayerGun>().enabled = false;
         this.GetComponent<PlayerMagic>().enabled = false;
