@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -46,6 +47,34 @@ public abstract class Play : IDisposable
     }
 
     protected static GameObject Find(string name) => Engine.Find(name);
+
+    protected static GameObject Tagged(string tag) =>
+        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.tag == tag);
+
+    protected static string Shown(string name) => Find(name).GetComponent<Text>().text;
+
+    protected static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+
+    // Puts the player there and runs a frame, so that what lies there touches it.
+    protected static void Go(Vector3 at)
+    {
+        Find("Player").transform.position = at;
+        Run(1);
+    }
+
+    // Switches to the spells and charges the mana bars for so many frames each.
+    protected static void Charge(int left, int down, int right)
+    {
+        if (Shown("Mode") != "Spells")
+        {
+            Run(1, KeyCode.Space);
+            Run(31);
+        }
+        Run(left, KeyCode.LeftArrow);
+        Run(down, KeyCode.DownArrow);
+        Run(right, KeyCode.RightArrow);
+    }
 
     protected string Heard()
     {

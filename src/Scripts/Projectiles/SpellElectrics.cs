@@ -21,6 +21,7 @@ public class SpellElectrics : MonoBehaviour {
             }
         }
         nearestScript.THROWTHEMLIGHTS(true);
+        StartCoroutine(DestroyAfterTime());
     }
 
     private IEnumerator DestroyAfterTime() {

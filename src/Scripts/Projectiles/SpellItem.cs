@@ -35,7 +35,7 @@ public class SpellItem : MonoBehaviour {
     private IEnumerator MoveToPickup() {
         this.selfTransform.LookAt(MoveTo.transform.position, Vector3.up);
         while (true) {
-            selfTransform.Translate(selfTransform.forward * (MoveSpeed * Time.deltaTime));
+            selfTransform.Translate(Vector3.forward * (MoveSpeed * Time.deltaTime));
                 if ((MoveTo.transform.position - selfTransform.position).magnitude < 5f)
                     Destroy(this.gameObject);
             yield return new WaitForEndOfFrame();
