@@ -86,17 +86,17 @@ public class PlayerTests : Play
     public void ManaAndCast()
     {
         StartGame();
-        foreach (var (left, down, right, popup) in new[] { (20, 20, 40, "Bolt Spell Casted"), (20, 20, 10, "Push Spell Casted"),
-            (70, 20, 70, "Electrics Spell Casted"), (20, 70, 40, "Ignore Spell Casted"), (40, 40, 40, "Item Spell Casted") })
+        foreach (var (left, down, right, spell) in new[] { (20, 20, 40, "Bolt"), (20, 20, 10, "Push"), (70, 20, 70, "Electrics"),
+            (20, 70, 40, "Ignore"), (40, 40, 40, "Item") })
         {
             Charge(left, down, right);
             Run(1, KeyCode.F);
-            Assert.Equal(popup, Shown("Message"));
+            Assert.Equal(spell + " Spell Casted", Shown("Message"));
+            Assert.True(Find("Spell" + spell));
             Assert.Equal(0f, PlayerValues.MagicA + PlayerValues.MagicB + PlayerValues.MagicC);
             Assert.Equal("Castburn", Shown("Delay"));
             Run(30);
         }
-        Assert.True(Tagged("SpellBolt"));
 
         Run(150, KeyCode.LeftArrow);
         Assert.InRange(PlayerValues.MagicA, 1f, 1.01f);

@@ -47,7 +47,10 @@ public class SpellTests : Play
         Assert.False(Tagged("SpellIgnore"));
         Go(enemy.transform.position - new Vector3(0f, 0f, 10f));
         Heard();
-        Run(90);
+        Run(60);
+        Vector3 resting = enemy.transform.position;
+        Run(60);
+        Assert.True((enemy.transform.position - resting).magnitude < 1f);
         Assert.DoesNotContain("EnemyShoot", Heard());
 
         Charge(20, 20, 40);
