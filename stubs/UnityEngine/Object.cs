@@ -114,8 +114,11 @@ namespace UnityEngine
             if (value)
                 Engine.Wake(this);
             else
-                foreach (Coroutine c in Engine.coroutines.Where(c => Tree().Contains(c.owner.gameObject)))
+            {
+                List<GameObject> tree = Tree().ToList();
+                foreach (Coroutine c in Engine.coroutines.Where(c => tree.Contains(c.owner.gameObject)))
                     c.done = true;
+            }
         }
 
         public T AddComponent<T>() where T : Component, new()

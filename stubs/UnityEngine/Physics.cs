@@ -46,13 +46,14 @@ namespace UnityEngine
                 body.velocity *= Math.Max(0f, 1f - body.drag * deltaTime);
                 body.transform.position += body.velocity * deltaTime;
             }
+            HashSet<GameObject> bodies = parts.OfType<Rigidbody>().Select(r => r.gameObject).ToHashSet();
             List<SphereCollider> colliders = parts.OfType<SphereCollider>().Where(c => c.enabled).OrderBy(c => c.id).ToList();
             var now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     SphereCollider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && (a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null)
+                    if (a.gameObject != b.gameObject && (bodies.Contains(a.gameObject) || bodies.Contains(b.gameObject))
                         && (a.transform.position - b.transform.position).magnitude < a.radius + b.radius)
                         now.Add((a, b));
                 }
