@@ -31,5 +31,13 @@ public class CollisionListenerTests : Play
         Assert.False(endDoor.GetComponent<SphereCollider>().enabled);
         Run(5);
         Assert.True(endDoor.GetComponent<SphereCollider>().enabled);
+
+        Scenes.Set(player.GetComponent<PlayerCollisionListener>(), "p_DelayAfterCollision", true);
+        GameObject bullet = Field<GameObject>(Find("RangedEnemy").GetComponent<EnemyBehaviour>(), "m_BulletPrefab");
+        Object.Instantiate(bullet, player.transform.position, Quaternion.identity);
+        Run(1);
+        Object.Instantiate(bullet, player.transform.position, Quaternion.identity);
+        Run(1);
+        Assert.Equal(0.8125f, PlayerValues.Health, 4);
     }
 }

@@ -67,7 +67,7 @@ public class SystemTests : Play
         global::Options.ModVolumeEffects = 40f;
         global::Options.ModVolumeMusic = 80f;
         global::Options.ModVolumeVoice = 30f;
-        Assert.Equal(new[] { 50f, 40f, 40f, 30f }, new[] { global::Options.ModVolumeMaster, global::Options.ModVolumeEffects,
+        Assert.Equal(new[] { 50f, 40f, 80f, 30f }, new[] { global::Options.ModVolumeMaster, global::Options.ModVolumeEffects,
             global::Options.ModVolumeMusic, global::Options.ModVolumeVoice }.Select(v => (float)System.Math.Round(v, 3)));
         Heard();
         EffectsMaster.Instance.PlayClip(0);

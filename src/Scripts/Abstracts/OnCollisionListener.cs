@@ -2,7 +2,7 @@ using UnityEngine;
 
 public abstract class OnCollisionListener : CollisionListener {
     private void OnCollisionEnter(Collision other) {
-        if (!this.p_CheckEnter && p_CurrentState != CollisionState.PostCollision)
+        if (!this.p_CheckEnter || p_CurrentState == CollisionState.PostCollision)
             return;
         p_CurrentState = CollisionState.Entered;
         if (CheckTag(other.gameObject.tag))
@@ -10,7 +10,7 @@ public abstract class OnCollisionListener : CollisionListener {
     }
 
     private void OnCollisionStay(Collision other) {
-        if (!this.p_CheckStay && p_CurrentState != CollisionState.PostCollision)
+        if (!this.p_CheckStay || p_CurrentState == CollisionState.PostCollision)
             return;
         p_CurrentState = CollisionState.Stay;
         if (CheckTag(other.gameObject.tag))
@@ -18,7 +18,7 @@ public abstract class OnCollisionListener : CollisionListener {
     }
 
     private void OnCollisionExit(Collision other) {
-        if (!this.p_CheckExit && p_CurrentState != CollisionState.PostCollision)
+        if (!this.p_CheckExit || p_CurrentState == CollisionState.PostCollision)
             return;
         p_CurrentState = CollisionState.Exited;
         if (CheckTag(other.gameObject.tag))

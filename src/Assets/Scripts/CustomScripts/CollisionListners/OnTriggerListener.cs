@@ -8,7 +8,7 @@ public abstract class OnTriggerListener : CollisionListener
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (!p_CheckEnter && p_CurrentState != CollisionState.PostCollision)
+		if (!p_CheckEnter || p_CurrentState == CollisionState.PostCollision)
 			return;
 
 		p_CurrentState = CollisionState.Entered;
@@ -19,7 +19,7 @@ public abstract class OnTriggerListener : CollisionListener
 
 	private void OnTriggerStay(Collider other)
 	{
-		if (!p_CheckStay && p_CurrentState != CollisionState.PostCollision)
+		if (!p_CheckStay || p_CurrentState == CollisionState.PostCollision)
 			return;
 
 		p_CurrentState = CollisionState.Stay;
@@ -30,7 +30,7 @@ public abstract class OnTriggerListener : CollisionListener
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (!p_CheckExit && p_CurrentState != CollisionState.PostCollision)
+		if (!p_CheckExit || p_CurrentState == CollisionState.PostCollision)
 			return;
 
 		p_CurrentState = CollisionState.Exited;

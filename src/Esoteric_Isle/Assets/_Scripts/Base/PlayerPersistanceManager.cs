@@ -41,7 +41,7 @@ public static class Options
 
 	public static float ModVolumeMusic {
 		get{
-			return VolumeMusic * 100f;
+			return m_VolumeMusic * 100f;
 		}
 		set{
 			m_VolumeMusic = value * 0.01f;
