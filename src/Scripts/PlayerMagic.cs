@@ -116,7 +116,7 @@ public class PlayerMagic : MonoBehaviour {
                 PopupMessage.Instance.Popup(PopupType.SpellFail);
 
             ScreenShake.Instance.Shake(0.5f, 0.25f);
-            EffectsMaster.Instance.PlayClip(5);
+            EffectsMaster.Instance.PlayClip((int)SoundEffectType.MagicFire);
 
             PlayerValues.DelayDisplay.SetText("Castburn");
             PlayerValues.DelayValue = this.ComboDelay;

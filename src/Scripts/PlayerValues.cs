@@ -57,7 +57,7 @@ public class PlayerValues : MonoBehaviour {
     }
 
     private void GameOver() {
-        EffectsMaster.Instance.PlayClip(3);
+        EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
         MusicMaster.Instance.PlayClip((int)GameArea.Death);
 
         this.GetComponent<PlayerGun>().enabled = false;
@@ -80,12 +80,12 @@ public class PlayerValues : MonoBehaviour {
         }
 
         if (ButtonDelay < 0f && Input.GetKey(ShowMagicBook)) {
-            EffectsMaster.Instance.PlayClip(0);
+            EffectsMaster.Instance.PlayClip((int)SoundEffectType.Button);
             ButtonDelay = 0.2f;
             MagicGUI.SetActive(!MagicGUI.activeInHierarchy);
         }
         else if (ButtonDelay < 0f && Input.GetKey(ShowCloseGui)) {
-            EffectsMaster.Instance.PlayClip(0);
+            EffectsMaster.Instance.PlayClip((int)SoundEffectType.Button);
             ButtonDelay = 0.2f;
             CloseGui.SetActive(!CloseGui.activeInHierarchy);
             GameGui.SetActive(!GameGui.activeInHierarchy);

@@ -26,7 +26,7 @@ public class PlayerWeaponControl : MonoBehaviour {
         if (Delay < 0.05f && Input.GetKey(Switch)) {
             Delay = SWITCH_DELAY;
             StateText.text = !WasInGunMode ? "Spells" : "Weapon";
-            EffectsMaster.Instance.PlayClip(8);
+            EffectsMaster.Instance.PlayClip((int)SoundEffectType.SwitchWeapon);
             Switched = false;
             WasInGunMode = !WasInGunMode;
             GunScript.SetControlActive(false);

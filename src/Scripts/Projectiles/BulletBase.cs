@@ -45,7 +45,7 @@ public class BulletBase : OnCollisionListener {
 
     protected void DeleteObj() {
         ScreenShake.Instance.Shake(1.5f, 0.35f);
-        EffectsMaster.Instance.PlayClip(3);
+        EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
         GameObject temp = Instantiate(Explosion, this.transform.position, this.transform.rotation) as GameObject;
         temp.transform.localScale = Vector3.one;
         Destroy(this.gameObject);

@@ -42,7 +42,7 @@ public class DoorController : OnTriggerListener
 
 	IEnumerator OpenDoors()
 	{
-		EffectsMaster.Instance.PlayClip (1);
+		EffectsMaster.Instance.PlayClip ((int)SoundEffectType.Door);
 
 		Vector3 gotoV3 = new Vector3(0.0f, 1.0f, 0.0f);
 
@@ -67,7 +67,7 @@ public class DoorController : OnTriggerListener
 
 	IEnumerator CloseDoors()
 	{
-		EffectsMaster.Instance.PlayClip (1);
+		EffectsMaster.Instance.PlayClip ((int)SoundEffectType.Door);
 
 		Vector3 gotoV3 = new Vector3(0.0f, 1.0f, 0.0f);
 

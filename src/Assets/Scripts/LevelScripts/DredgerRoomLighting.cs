@@ -21,7 +21,7 @@ public class DredgerRoomLighting : OnTriggerListener
     protected override void Enter(Collider other)
     {
 		if (musicScript)
-			musicScript.PlayClip (0);
+			musicScript.PlayClip ((int)GameArea.Dredger);
 		THROWTHEMLIGHTS (true);
     }
 
@@ -32,7 +32,7 @@ public class DredgerRoomLighting : OnTriggerListener
     protected override void Exit(Collider other)
     {
 		if (musicScript)
-			musicScript.PlayClip (1);
+			musicScript.PlayClip ((int)GameArea.WreckA);
 		THROWTHEMLIGHTS (false);
     }
 

@@ -48,7 +48,7 @@ public class Pickup : OnTriggerListener
 
 	void Collect()
 	{
-		EffectsMaster.Instance.PlayClip (6);
+		EffectsMaster.Instance.PlayClip ((int)SoundEffectType.Pickup);
 
 		switch (Type)
 		{

@@ -38,7 +38,7 @@ public class RoomLighting : OnTriggerListener
 	public void THROWTHEMLIGHTS(bool value)
 	{
 		if (value)
-			EffectsMaster.Instance.PlayClip (4);
+			EffectsMaster.Instance.PlayClip ((int)SoundEffectType.Lights);
 
 		RoomLit = value;
 

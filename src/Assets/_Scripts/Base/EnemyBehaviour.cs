@@ -62,7 +62,7 @@ public class EnemyBehaviour : MonoBehaviour
                 ScreenShake.Instance.Shake(0.5f, 0.25f);
                 PlayerValues.HurtPlayer(m_AttackPower);
 
-                EffectsMaster.Instance.PlayClip(2);
+                EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
                 UnityEngine.GameObject clone;
 	            clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
 	            clone.transform.localScale = Vector3.one;
@@ -96,7 +96,7 @@ public class EnemyBehaviour : MonoBehaviour
 				ScreenShake.Instance.Shake (0.5f, 0.25f);
 				Spawn(SelfTransform.position, (CheckPos-SelfTransform.position).normalized);
 				
-				EffectsMaster.Instance.PlayClip(2);
+				EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
 				UnityEngine.GameObject clone;
 				clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
 				clone.transform.localScale = Vector3.one;

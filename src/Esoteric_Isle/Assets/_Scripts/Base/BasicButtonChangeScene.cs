@@ -35,7 +35,7 @@ public class BasicButtonSoundCall:BasicButtonAction
 {
     protected override void ButtonOnClickAction()
     {
-        EffectsMaster.Instance.PlayClip(0);
+        EffectsMaster.Instance.PlayClip((int)SoundEffectType.Button);
     }
 }
 

@@ -26,7 +26,7 @@ public class EnemyCollisionListener : OnCollisionListener
         }
         else
         {
-            EffectsMaster.Instance.PlayClip(3);
+            EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
             UnityEngine.GameObject clone;
             clone = Instantiate(Explosion, transform.position, transform.rotation) as GameObject;
             clone.transform.localScale = Vector3.one;

@@ -29,7 +29,7 @@ public class MusicMaster : AudioMasterBase {
 			if (SceneManager.GetActiveScene().buildIndex == 3)
 			{
 				CurrentArea = GameArea.Success;
-			}else if(m_CurrentArea != 0)
+			}else if(m_CurrentArea != GameArea.Dredger)
             {
                 CurrentArea = (GameArea)Random.Range(1, 3);
             }

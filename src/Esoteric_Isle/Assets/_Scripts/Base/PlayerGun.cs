@@ -27,7 +27,7 @@ public class PlayerGun : MonoBehaviour
 			ButtonDelay = 1;
             PlayerValues.Bullets--;
 			FireBullets();
-			EffectsMaster.Instance.PlayClip(7);
+			EffectsMaster.Instance.PlayClip((int)SoundEffectType.PlayerShoot);
 			UnityEngine.GameObject clone;
 			clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
 			clone.transform.localScale = Vector3.one;
