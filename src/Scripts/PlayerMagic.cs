@@ -108,7 +108,7 @@ public class PlayerMagic : MonoBehaviour {
                 if (!spellValues[2].IsInRange(PlayerValues.MagicC)) continue;
                 ComboDelay = Spells[i].SpellDelay;
                 Cast(Spells[i].Type);
-                GameObject temp = Instantiate(ShootEffect, transform.position, transform.rotation) as GameObject;
+                GameObject temp = Instantiate(ShootEffect, transform.position, transform.rotation);
                 temp.transform.localScale = Vector3.one;
                 cast = true;
             }
@@ -177,10 +177,10 @@ public class PlayerMagic : MonoBehaviour {
     }
 
     private void Spawn(GameObject prefab, Vector3 position, Vector3 rotation) {
-        GameObject temp = Instantiate(
+        Instantiate(
             prefab,
             position,
             Quaternion.Euler(rotation)
-        ) as GameObject;
+        );
     }
 }

@@ -46,7 +46,7 @@ public class BulletBase : OnCollisionListener {
     protected void DeleteObj() {
         ScreenShake.Instance.Shake(1.5f, 0.35f);
         EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
-        GameObject temp = Instantiate(Explosion, this.transform.position, this.transform.rotation) as GameObject;
+        GameObject temp = Instantiate(Explosion, this.transform.position, this.transform.rotation);
         temp.transform.localScale = Vector3.one;
         Destroy(this.gameObject);
     }

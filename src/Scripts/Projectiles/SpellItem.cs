@@ -48,7 +48,7 @@ public class SpellItem : MonoBehaviour {
             timer -= Time.deltaTime;
             if (timer < 0f) {
                 timer = this.TrailSpawnTime;
-                GameObject clone = Instantiate(this.TrailObject, selfTransform.position, selfTransform.rotation) as GameObject;
+                Instantiate(this.TrailObject, selfTransform.position, selfTransform.rotation);
             }
             yield return new WaitForEndOfFrame();
         }

@@ -39,7 +39,7 @@ public class EnemySpawner : MonoBehaviour
 				int index = 
 					Random.Range (0, Enemies.Count);
 
-				CurrentEnemy = Instantiate (Enemies [index], transform.localPosition, transform.localRotation) as GameObject;
+				CurrentEnemy = Instantiate (Enemies [index], transform.localPosition, transform.localRotation);
 
 				CurrentEnemy.transform.SetParent (transform);
 			}

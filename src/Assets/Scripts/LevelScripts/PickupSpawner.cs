@@ -30,7 +30,7 @@ public class PickupSpawner : MonoBehaviour
 				int index = 
 					Random.Range (0, Pickups.Count);
 
-				CurrentPickup = Instantiate (Pickups [index], transform.position, transform.rotation) as GameObject;
+				CurrentPickup = Instantiate (Pickups [index], transform.position, transform.rotation);
 			}
 
 			else if (CurrentPickup == null && delay > 0.0f)

@@ -64,7 +64,7 @@ public class EnemyBehaviour : MonoBehaviour
 
                 EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
                 UnityEngine.GameObject clone;
-	            clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
+	            clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 	            clone.transform.localScale = Vector3.one;
             }else
             {
@@ -98,7 +98,7 @@ public class EnemyBehaviour : MonoBehaviour
 				
 				EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
 				UnityEngine.GameObject clone;
-				clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
+				clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 				clone.transform.localScale = Vector3.one;
 				}
 			else
@@ -111,7 +111,7 @@ public class EnemyBehaviour : MonoBehaviour
 	
 	void Spawn (Vector3 position, Vector3 rotation){
 		GameObject clone;
-		clone = Instantiate (m_BulletPrefab, position, Quaternion.Euler(rotation)) as GameObject;
+		clone = Instantiate (m_BulletPrefab, position, Quaternion.Euler(rotation));
 		clone.transform.LookAt (CheckPos, Vector3.up);
 	}
 }

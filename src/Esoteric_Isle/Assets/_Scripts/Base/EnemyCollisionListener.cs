@@ -28,7 +28,7 @@ public class EnemyCollisionListener : OnCollisionListener
         {
             EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
             UnityEngine.GameObject clone;
-            clone = Instantiate(Explosion, transform.position, transform.rotation) as GameObject;
+            clone = Instantiate(Explosion, transform.position, transform.rotation);
             clone.transform.localScale = Vector3.one;
             DeleteThis();
         }

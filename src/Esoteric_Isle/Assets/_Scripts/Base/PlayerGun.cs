@@ -29,7 +29,7 @@ public class PlayerGun : MonoBehaviour
 			FireBullets();
 			EffectsMaster.Instance.PlayClip((int)SoundEffectType.PlayerShoot);
 			UnityEngine.GameObject clone;
-			clone = Instantiate (ShootEffect, transform.position, transform.rotation) as GameObject;
+			clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 			clone.transform.localScale = Vector3.one;
 		}else if (ButtonDelay < 0.05f)
         {
@@ -65,8 +65,7 @@ public class PlayerGun : MonoBehaviour
 	}
 	
 	void Spawn (Vector3 position, Vector3 rotation){
-		GameObject clone;
-		clone = Instantiate (PlayerBullet, position, Quaternion.Euler(rotation)) as GameObject;
+		Instantiate (PlayerBullet, position, Quaternion.Euler(rotation));
 	}
 
 	public void SetControlActive(bool on){
