@@ -5,7 +5,7 @@ public class EnemyBehaviour : MonoBehaviour
 {
 	
 	[SerializeField]
-	private UnityEngine.GameObject m_BulletPrefab;
+	private GameObject m_BulletPrefab;
 	[SerializeField]
 	private bool m_Moves = true;
 	[SerializeField]
@@ -22,7 +22,7 @@ public class EnemyBehaviour : MonoBehaviour
 	EnemyCollisionListener listener;
 	
 	[SerializeField]
-	private UnityEngine.GameObject ShootEffect;
+	private GameObject ShootEffect;
 	
 	public bool PlayerInRange;
 
@@ -63,7 +63,7 @@ public class EnemyBehaviour : MonoBehaviour
                 PlayerValues.HurtPlayer(m_AttackPower);
 
                 EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
-                UnityEngine.GameObject clone;
+                GameObject clone;
 	            clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 	            clone.transform.localScale = Vector3.one;
             }else
@@ -97,7 +97,7 @@ public class EnemyBehaviour : MonoBehaviour
 				Spawn(SelfTransform.position, (CheckPos-SelfTransform.position).normalized);
 				
 				EffectsMaster.Instance.PlayClip((int)SoundEffectType.EnemyShoot);
-				UnityEngine.GameObject clone;
+				GameObject clone;
 				clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 				clone.transform.localScale = Vector3.one;
 				}

@@ -5,7 +5,7 @@ public class EnemyCollisionListener : OnCollisionListener
 {
     public bool IgnoreTrigger { get; private set; }
 	[SerializeField]
-	private UnityEngine.GameObject Explosion;
+	private GameObject Explosion;
 
 	protected override void SetupVariables()
 	{
@@ -27,7 +27,7 @@ public class EnemyCollisionListener : OnCollisionListener
         else
         {
             EffectsMaster.Instance.PlayClip((int)SoundEffectType.Explosion);
-            UnityEngine.GameObject clone;
+            GameObject clone;
             clone = Instantiate(Explosion, transform.position, transform.rotation);
             clone.transform.localScale = Vector3.one;
             DeleteThis();

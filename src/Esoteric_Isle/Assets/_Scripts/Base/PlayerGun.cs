@@ -5,7 +5,7 @@ public class PlayerGun : MonoBehaviour
 	public GameObject PlayerBullet;
 	
 	[SerializeField]
-	private UnityEngine.GameObject ShootEffect;
+	private GameObject ShootEffect;
 	
 	float pushBackPower = 100f;
 	
@@ -28,7 +28,7 @@ public class PlayerGun : MonoBehaviour
             PlayerValues.Bullets--;
 			FireBullets();
 			EffectsMaster.Instance.PlayClip((int)SoundEffectType.PlayerShoot);
-			UnityEngine.GameObject clone;
+			GameObject clone;
 			clone = Instantiate (ShootEffect, transform.position, transform.rotation);
 			clone.transform.localScale = Vector3.one;
 		}else if (ButtonDelay < 0.05f)
